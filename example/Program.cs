@@ -14,7 +14,7 @@ var round = new Round();
 string line;
 while ((line = Console.ReadLine()) != null)
 {
-    var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").Append("").ToArray();
+    var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
     switch (word[0])
     {
         case "left": round.player.MoveLeft(); break;
@@ -138,7 +138,8 @@ public class Round
         player.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = Make(tag, tag) });
     }
 
-    public static int Count(string name) => UnityEngine.Object.FindObjectsOfType<GameObject>().Count(g => g.name == name + "(Clone)");
+    // The copies that Instantiate made of the original of that name.
+    public static GameObject[] Copies(string name) => UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.name == name + "(Clone)").ToArray();
 
     public string State()
     {
@@ -147,7 +148,7 @@ public class Round
         return $"x={player.transform.position.x:0.00} score={score.text.text} hi={score.hiScore.text} power={powerUps.powerText.text}"
             + $" use={On(powerUps.powerUpBTN.interactable)} add={On(powerUps.addPowerUpBTN.interactable)}"
             + $" timer={(powerUps.timerCol.activeSelf ? powerUps.timerP.fillAmount.ToString("0.00") : "off")}"
-            + $" notes={Count("note")} powerNotes={Count("powerNote")} combo={string.Join(",", combos.Select(t => t.name))}"
+            + $" notes={Copies("note").Length} powerNotes={Copies("powerNote").Length} combo={string.Join(",", combos.Select(t => t.name))}"
             + $" over={On(player.gameOverPanel.activeSelf)} ads={InterstitialAd.shown}"
             + $" gp={string.Join(",", Social.reported.Select(r => r.Key + "=" + r.Value))}";
     }

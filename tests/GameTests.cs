@@ -17,14 +17,12 @@ public class GameTests
         ScoreManager.songNumber = 1;
     }
 
-    static GameObject[] Copies(string name) => Object.FindObjectsOfType<GameObject>().Where(g => g.name == name + "(Clone)").ToArray();
-
     [Fact]
     public void SpawnerDropsNotesAtRandomXEveryRepeatTime()
     {
         new Round();
         Engine.Run(2.9f);
-        var notes = Copies("note");
+        var notes = Round.Copies("note");
         Assert.Equal(4, notes.Length);
         Assert.All(notes, n => Assert.InRange(n.transform.position.x, -2.5f, 2.5f));
         Assert.All(notes, n => Assert.Equal(6f, n.transform.position.y));
@@ -56,7 +54,7 @@ public class GameTests
         Assert.True(round.player.burst.isPlaying);
         foreach (var particles in new[] { "greenParticles", "yellowParticles", "redParticles" })
         {
-            Assert.Equal(round.player.transform.position, Copies(particles).Single().transform.position);
+            Assert.Equal(round.player.transform.position, Round.Copies(particles).Single().transform.position);
         }
     }
 
@@ -130,7 +128,7 @@ public class GameTests
         Assert.InRange(powerUps.timerP.fillAmount, 0.45f, 0.55f);
         Engine.Run(4.5f);
         // Power notes fell every 0.3 s for 5 s only; the timer ran out after maxTime.
-        Assert.Equal(17, Copies("powerNote").Length);
+        Assert.Equal(17, Round.Copies("powerNote").Length);
         Assert.False(powerUps.timerCol.activeSelf);
         Assert.True(powerUps.powerUpBTN.interactable);
 
