@@ -54,6 +54,8 @@ public class AdMobManager : MonoBehaviour
 
         AdRequest MyRequest = new AdRequest.Builder().Build();
 
+        // A full-screen ad object is for one use, so each load takes a new one.
+        MyFullScreenAd = new InterstitialAd(FullScreenAdID);
         MyFullScreenAd.LoadAd(MyRequest);
     }
 

@@ -1,4 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in: no network and no ads; a load makes an ad ready and a show uses it up.
+// A full-screen ad object is for one use: once shown, it loads no more.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -26,12 +27,12 @@ namespace GoogleMobileAds.Api
     {
         // How many full-screen ads were shown, so that a run can tell.
         public static int shown;
-        bool loaded;
+        bool loaded, used;
 
         public InterstitialAd(string adUnitId) { }
-        public void LoadAd(AdRequest request) { loaded = true; }
+        public void LoadAd(AdRequest request) { loaded = !used; }
         public bool IsLoaded() => loaded;
-        public void Show() { loaded = false; shown++; }
+        public void Show() { loaded = false; used = true; shown++; }
     }
 
     public class RewardBasedVideoAd

@@ -59,7 +59,7 @@ public class GameTests
     }
 
     [Fact]
-    public void KillEndsTheRoundAndAsksForTheAdOnTheFirstAndSixthGameOver()
+    public void KillEndsTheRoundAndAsksForTheAdOnTheFirstAndEveryFifthGameOverAfter()
     {
         int shown = InterstitialAd.shown;
         var scores = new[] { 0, 20, 60, 150, 0, 0 };
@@ -82,6 +82,13 @@ public class GameTests
             Assert.DoesNotContain(round.spawner.gameObject, Object.FindObjectsOfType<GameObject>());
             Assert.True(PlayerPrefs.HasKey("SaveData"));
         }
+        // A shown ad is used up: the eleventh game over loads a new one and the sixteenth shows it.
+        for (int i = 6; i < 16; i++)
+        {
+            Engine.Clear();
+            new Round().Touch("kill");
+        }
+        Assert.Equal(shown + 2, InterstitialAd.shown);
     }
 
     [Fact]
