@@ -148,22 +148,22 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    void OnCollisionEnter2D(Collision2D hello)
+    void OnCollisionEnter2D(Collision2D collision)
     {
         // Achievements
-        if (hello.gameObject.tag == "endMR")
+        if (collision.gameObject.tag == "endMR")
         {
             GooglePlay.unlockAchievement(GPGSIds.ACHIEVEMENT11);
         }
-        if (hello.gameObject.tag == "endII")
+        if (collision.gameObject.tag == "endII")
         {
             GooglePlay.unlockAchievement(GPGSIds.ACHIEVEMENT10);
         }
-        if (hello.gameObject.tag == "endIF")
+        if (collision.gameObject.tag == "endIF")
         {
             GooglePlay.unlockAchievement(GPGSIds.ACHIEVEMENT12);
         }
-        if (hello.gameObject.tag == "endWM")
+        if (collision.gameObject.tag == "endWM")
         {
             GooglePlay.unlockAchievement(GPGSIds.ACHIEVEMENT13);
         }
