@@ -107,12 +107,9 @@ public class AdMobManager : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
-
         // Convert.ToInt32 rounds to the nearest integer, with halves going to even, so an amount
         // of 2.5 adds 2 and 3.5 adds 4.
-        PowerUps.powerCount += Convert.ToInt32(amount);
+        PowerUps.powerCount += Convert.ToInt32(args.Amount);
         
     }
 

@@ -19,7 +19,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type;
         public double Amount;
     }
 
@@ -40,7 +39,7 @@ namespace GoogleMobileAds.Api
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
         public event EventHandler<Reward> OnAdRewarded;
         // What a watched ad rewards, as the ad unit is set up.
-        public Reward reward = new Reward { Type = "PowerUp", Amount = 1 };
+        public Reward reward = new Reward { Amount = 1 };
         bool loaded;
 
         public void LoadAd(AdRequest request, string adUnitId) { loaded = true; }
